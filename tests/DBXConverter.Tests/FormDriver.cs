@@ -1,0 +1,42 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace DBXConverter.Tests
+{
+    /// <summary>Works a form as a person would: finds its controls by name and pumps its messages.</summary>
+    static class FormDriver
+    {
+        public static T Find<T>(Form form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+
+        public static void Click(Form form, string name)
+        {
+            Find<Button>(form, name).PerformClick();
+        }
+
+        /// <summary>Pumps the form's messages until the condition holds; fails after a minute.</summary>
+        public static void WaitFor(Func<bool> condition)
+        {
+            DateTime deadline = DateTime.Now.AddMinutes(1);
+            while (!condition())
+            {
+                Assert.True(DateTime.Now < deadline, "timed out");
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>The text of every cell of a list, row by row.</summary>
+        public static string[][] Rows(Form form, string name)
+        {
+            return Find<ListView>(form, name).Items.Cast<ListViewItem>()
+                .Select(item => item.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(cell => cell.Text).ToArray()).ToArray();
+        }
+    }
+}
