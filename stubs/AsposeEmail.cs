@@ -5,6 +5,7 @@ using MailKit.Security;
 using MimeKit;
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 namespace Aspose.Email
 {
@@ -27,8 +28,10 @@ namespace Aspose.Email
 
 namespace Aspose.Email.Mapi
 {
+    public interface IMapiMessageItem { }
+
     /// <summary>A message in MAPI terms; it keeps the MIME message it came from.</summary>
-    public class MapiMessage
+    public class MapiMessage : IMapiMessageItem
     {
         internal MimeMessage Mime { get; private set; }
 
@@ -41,9 +44,105 @@ namespace Aspose.Email.Mapi
 
         public string Subject { get { return Mime.Subject; } }
 
+        public DateTime DeliveryTime { get { return Mime.Date.DateTime; } }
+
+        /// <summary>The item the message holds: here always the mail message itself.</summary>
+        public IMapiMessageItem ToMapiMessageItem()
+        {
+            return this;
+        }
+
         public void Save(string path, SaveOptions options)
         {
             Mime.WriteTo(path);
+        }
+
+        public void Save(Stream stream, SaveOptions options)
+        {
+            Mime.WriteTo(stream);
+        }
+    }
+
+    // The other item kinds: only code that never runs here names them, so they only compile.
+    public class MapiAttachment
+    {
+        public string FileName { get; set; }
+        public byte[] BinaryData { get; set; }
+    }
+
+    public class MapiItem : IMapiMessageItem
+    {
+        public string Subject { get; set; }
+        public string Body { get; set; }
+        public List<MapiAttachment> Attachments { get; } = new List<MapiAttachment>();
+    }
+
+    public class MapiNote : MapiItem { }
+
+    public class MapiTask : MapiItem
+    {
+        public DateTime StartDate { get; set; }
+        public DateTime DueDate { get; set; }
+    }
+
+    public class MapiCalendar : MapiItem
+    {
+        public string Location { get; set; }
+        public DateTime StartDate { get; set; }
+        public DateTime EndDate { get; set; }
+    }
+
+    public class MapiContact : MapiItem
+    {
+        public ContactNames NameInfo { get; } = new ContactNames();
+        public ContactWork ProfessionalInfo { get; } = new ContactWork();
+        public ContactPersonal PersonalInfo { get; } = new ContactPersonal();
+        public ContactAddresses PhysicalAddresses { get; } = new ContactAddresses();
+        public ContactElectronicAddresses ElectronicAddresses { get; } = new ContactElectronicAddresses();
+        public ContactTelephones Telephones { get; } = new ContactTelephones();
+
+        public class ContactNames
+        {
+            public string DisplayName, GivenName, MiddleName, Surname, Initials, Nickname;
+        }
+
+        public class ContactWork
+        {
+            public string CompanyName, DepartmentName, ManagerName, OfficeLocation, Profession, Title, Assistant;
+        }
+
+        public class ContactPersonal
+        {
+            public string PersonalHomePage, BusinessHomePage, SpouseName;
+        }
+
+        public class ContactAddress
+        {
+            public string Address, City, Country, CountryCode, PostalCode, PostOfficeBox, StateOrProvince, Street;
+        }
+
+        public class ContactAddresses
+        {
+            public ContactAddress HomeAddress = new ContactAddress(), WorkAddress = new ContactAddress(), OtherAddress = new ContactAddress();
+        }
+
+        public class ContactElectronicAddress
+        {
+            public string DisplayName, EmailAddress, FaxNumber;
+        }
+
+        public class ContactElectronicAddresses
+        {
+            public ContactElectronicAddress Email1 = new ContactElectronicAddress(), Email2 = new ContactElectronicAddress(),
+                Email3 = new ContactElectronicAddress(), HomeFax = new ContactElectronicAddress(), BusinessFax = new ContactElectronicAddress();
+        }
+
+        public class ContactTelephones
+        {
+            public string AssistantTelephoneNumber, Business2TelephoneNumber, BusinessTelephoneNumber, CallbackTelephoneNumber,
+                CarTelephoneNumber, CompanyMainTelephoneNumber, Home2TelephoneNumber, HomeTelephoneNumber, IsdnNumber,
+                MobileTelephoneNumber, OtherTelephoneNumber, PagerTelephoneNumber, PrimaryTelephoneNumber, RadioTelephoneNumber,
+                TelexNumber, TtyTddPhoneNumber;
         }
     }
 }
@@ -53,6 +152,38 @@ namespace Aspose.Email.Storage.Pst
     public class PersonalStorage { }
 
     public class FolderInfo { }
+}
+
+// The Exchange client: only code that never runs here names it, so it only compiles.
+namespace Aspose.Email.Clients.Exchange
+{
+    public enum ExchangeFolderType { Note, Calendar, Contacts, Journal, Tasks }
+
+    public class ExchangeFolderInfo
+    {
+        public string DisplayName { get; set; }
+        public string Uri { get; set; }
+    }
+}
+
+namespace Aspose.Email.Clients.Exchange.WebService
+{
+    public enum ItemChoice { SmtpAddress }
+
+    public class ExchangeMailboxInfo
+    {
+        public string RootUri, CalendarUri, ContactsUri, JournalUri, TasksUri;
+    }
+
+    public interface IEWSClient
+    {
+        ExchangeMailboxInfo MailboxInfo { get; }
+        ExchangeMailboxInfo GetMailboxInfo(string mailbox);
+        void ImpersonateUser(ItemChoice itemChoice, string itemValue);
+        ExchangeFolderInfo GetFolderInfo(string folderUri);
+        List<ExchangeFolderInfo> ListSubFolders(ExchangeFolderInfo folder);
+        ExchangeFolderInfo CreateFolder(string parentUri, string folderName, ExchangeFolderType folderType);
+    }
 }
 
 namespace Aspose.Email.Clients.Imap

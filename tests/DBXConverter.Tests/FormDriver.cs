@@ -32,6 +32,45 @@ namespace DBXConverter.Tests
             }
         }
 
+        /// <summary>
+        /// Starts the import and cancels it as soon as the cancel button offers it, then waits
+        /// for the import to end.
+        /// </summary>
+        public static void ImportAndCancel(Form form)
+        {
+            var cancel = Find<Button>(form, "buttonCancel");
+            bool clicked = false;
+            cancel.TextChanged += delegate
+            {
+                if (cancel.Text == "Cancel")
+                {
+                    cancel.PerformClick();
+                    clicked = true;
+                }
+            };
+            Click(form, "buttonMigration");
+            WaitFor(() => clicked && cancel.Text == "Exit");
+        }
+
+        /// <summary>
+        /// Works the next dialog of type T once it shows: for a click that opens it with
+        /// ShowDialog, which returns only when the dialog closes.
+        /// </summary>
+        public static void WhenShown<T>(Action<T> work) where T : Form
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(form => form.Visible);
+                if (dialog != null)
+                {
+                    timer.Dispose();
+                    work(dialog);
+                }
+            };
+            timer.Start();
+        }
+
         /// <summary>The text of every cell of a list, row by row.</summary>
         public static string[][] Rows(Form form, string name)
         {

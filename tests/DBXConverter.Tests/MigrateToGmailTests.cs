@@ -85,14 +85,11 @@ namespace DBXConverter.Tests
         [Fact]
         public void CancelMarksTheFilesNotDoneCancelAndExitCloses()
         {
-            Start("inbox.dbx", 5, "sent.dbx", 5, "drafts.dbx", 5).Show();
-            FormDriver.Click(form, "buttonMigration");
-            FormDriver.WaitFor(() => FormDriver.Find<Button>(form, "buttonCancel").Text == "Cancel");
-            FormDriver.Click(form, "buttonCancel");
-            FormDriver.WaitFor(() => FormDriver.Find<Button>(form, "buttonCancel").Text == "Exit");
+            Start("inbox.dbx", 5, "sent.dbx", 5).Show();
+            FormDriver.ImportAndCancel(form);
 
-            Assert.Equal(new[] { "Cancel", "Cancel", "Cancel" }, Statuses());
-            Assert.Empty(server.Subjects("DBXFileData/drafts.dbx") ?? new string[0]);
+            Assert.Equal(new[] { "Cancel", "Cancel" }, Statuses());
+            Assert.Empty(server.Subjects("DBXFileData/inbox.dbx").Concat(server.Subjects("DBXFileData/sent.dbx")));
             FormDriver.Click(form, "buttonCancel");
             Assert.True(form.IsDisposed);
         }

@@ -22,6 +22,7 @@ using MessageBody = Microsoft.Exchange.WebServices.Data.MessageBody;
 using System.Diagnostics.Eventing.Reader;
 using System.Drawing;
 using System.Security.Cryptography;
+using DradeZa.code;
 
 
 

@@ -1,8 +1,11 @@
 using Aspose.Email.Clients.Imap;
+using Microsoft.Exchange.WebServices.Data;
+using Microsoft.Identity.Client;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using vsoftware_comman_api;
 
 namespace DradeZa.projects.DBXConverter
 {
@@ -12,12 +15,18 @@ namespace DradeZa.projects.DBXConverter
     /// </summary>
     public static class Program
     {
-        const string Usage = "usage: DBXConverter.exe gmail <host> <port> <user> <password> <file.dbx>...";
+        const string Usage = "usage: DBXConverter.exe gmail <host> <port> <user> <password> <file.dbx>...\n"
+            + "       DBXConverter.exe office365 <store file: URI> <user> <mailbox>[,<mailbox>...] <file.dbx>...";
 
         [STAThread]
         public static void Main(string[] args)
         {
             Application.EnableVisualStyles();
+            // The folder mapping keeps its file in %LOCALAPPDATA%, which only Windows sets.
+            if (Environment.GetEnvironmentVariable("LOCALAPPDATA") == null)
+            {
+                Environment.SetEnvironmentVariable("LOCALAPPDATA", Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData));
+            }
             Form form = CreateForm(args);
             if (form == null)
             {
@@ -33,19 +42,36 @@ namespace DradeZa.projects.DBXConverter
         public static Form CreateForm(string[] args)
         {
             int port;
-            if (args.Length < 6 || args[0] != "gmail" || !int.TryParse(args[2], out port))
-            {
-                return null;
-            }
+            Uri store;
             TreeView treeView = new TreeView();
-            MigrateToGmail form = new MigrateToGmail();
-            form.treeView = treeView;
-            form.sourceFileListData = SourceFiles(treeView, args, 5);
-            form.MailBoxList = new List<string> { args[3] };
-            form.defaultusername = args[3];
-            form.tempPath = TempPath();
-            form.imapclientservices = new ImapClient(args[1], port, args[3], args[4]);
-            return form;
+            if (args.Length >= 6 && args[0] == "gmail" && int.TryParse(args[2], out port))
+            {
+                MigrateToGmail form = new MigrateToGmail();
+                form.treeView = treeView;
+                form.sourceFileListData = SourceFiles(treeView, args, 5);
+                form.MailBoxList = new List<string> { args[3] };
+                form.defaultusername = args[3];
+                form.tempPath = TempPath();
+                form.imapclientservices = new ImapClient(args[1], port, args[3], args[4]);
+                return form;
+            }
+            if (args.Length >= 5 && args[0] == "office365" && Uri.TryCreate(args[1], UriKind.Absolute, out store) && store.IsFile)
+            {
+                AccessParameters access = new AccessParameters { _login_type = "MFA", currentmailbox = args[2] };
+                AuthenticationResult token = access.GetAccessToken(access).Result;
+                access.exservices = new ExchangeService { Url = store, Credentials = new OAuthCredentials(token.AccessToken) };
+                access.exservices.HttpHeaders.Add("X-AnchorMailbox", token.Account.Username);
+                MigrateToOffice365 form = new MigrateToOffice365();
+                form._access_paramiter = access;
+                form.exservices = access.exservices;
+                form.treeView = treeView;
+                form.sourceFileListData = SourceFiles(treeView, args, 4);
+                form.MailBoxList = new List<string>(args[3].Split(','));
+                form.defaultusername = args[2];
+                form.tempPath = TempPath();
+                return form;
+            }
+            return null;
         }
 
         /// <summary>
