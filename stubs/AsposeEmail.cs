@@ -44,7 +44,7 @@ namespace Aspose.Email.Mapi
 
         public string Subject { get { return Mime.Subject; } }
 
-        public DateTime DeliveryTime { get { return Mime.Date.DateTime; } }
+        public DateTime DeliveryTime { get { return Mime.Date.UtcDateTime; } }
 
         /// <summary>The item the message holds: here always the mail message itself.</summary>
         public IMapiMessageItem ToMapiMessageItem()
@@ -202,7 +202,7 @@ namespace Aspose.Email.Clients.Imap
     public class ImapFolderInfoCollection : List<ImapFolderInfo> { }
 
     /// <summary>An IMAP connection, opened and signed in on construction.</summary>
-    public class ImapClient : IDisposable
+    public class ImapClient
     {
         readonly MailKit.Net.Imap.ImapClient client = new MailKit.Net.Imap.ImapClient();
 
@@ -256,11 +256,6 @@ namespace Aspose.Email.Clients.Imap
         public void AppendMessage(string folderName, string emlPath)
         {
             client.GetFolder(folderName).Append(MimeMessage.Load(emlPath));
-        }
-
-        public void Dispose()
-        {
-            client.Dispose();
         }
     }
 }

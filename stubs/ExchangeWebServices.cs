@@ -123,8 +123,6 @@ namespace Microsoft.Exchange.WebServices.Data
             this.folders = folders.ToList();
         }
 
-        public List<Folder> Folders { get { return folders; } }
-
         public IEnumerator<Folder> GetEnumerator() { return folders.GetEnumerator(); }
 
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
