@@ -24,6 +24,25 @@ namespace DBXConverter.Tests
             return text.ToString();
         }
 
+        /// <summary>
+        /// Writes files given as name, message count, ... into dir: the messages of the file at
+        /// position f are numbered from f * 100, and its deleted one is f * 100 + 99.
+        /// </summary>
+        public static IEnumerable<string> Files(string dir, object[] files)
+        {
+            for (int f = 0; f < files.Length; f += 2)
+            {
+                string path = Path.Combine(dir, (string)files[f]);
+                var messages = new List<string>();
+                for (int i = 0; i < (int)files[f + 1]; i++)
+                {
+                    messages.Add(Message(f * 100 + i));
+                }
+                Write(path, messages, new[] { Message(f * 100 + 99) });
+                yield return path;
+            }
+        }
+
         public static void Write(string path, IList<string> messages, IList<string> deleted = null)
         {
             var file = new List<byte>(new byte[0x24BC]);

@@ -17,13 +17,7 @@ namespace DBXConverter.Tests
         MigrateToGmail Start(params object[] files)
         {
             var args = new[] { "gmail", "127.0.0.1", server.Port.ToString(), ImapServer.User, ImapServer.Password }.ToList();
-            for (int f = 0; f < files.Length; f += 2)
-            {
-                string path = Path.Combine(dir, (string)files[f]);
-                DbxWriter.Write(path, Enumerable.Range(0, (int)files[f + 1]).Select(i => DbxWriter.Message(f * 100 + i)).ToList(),
-                    new[] { DbxWriter.Message(f * 100 + 99) });
-                args.Add(path);
-            }
+            args.AddRange(DbxWriter.Files(dir, files));
             form = Program.CreateForm(args.ToArray());
             return (MigrateToGmail)form;
         }

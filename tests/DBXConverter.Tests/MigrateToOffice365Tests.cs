@@ -23,13 +23,7 @@ namespace DBXConverter.Tests
         MigrateToOffice365 Start(params object[] files)
         {
             var args = new[] { "office365", new Uri(Store + "/").AbsoluteUri, User, User + ",bob@example.com" }.ToList();
-            for (int f = 0; f < files.Length; f += 2)
-            {
-                string path = Path.Combine(dir, (string)files[f]);
-                DbxWriter.Write(path, Enumerable.Range(0, (int)files[f + 1]).Select(i => DbxWriter.Message(f * 100 + i)).ToList(),
-                    new[] { DbxWriter.Message(f * 100 + 99) });
-                args.Add(path);
-            }
+            args.AddRange(DbxWriter.Files(dir, files));
             form?.Dispose();
             form = (MigrateToOffice365)Program.CreateForm(args.ToArray());
             form.Show();
