@@ -120,7 +120,9 @@ namespace DBXConverter.Tests
             {
                 var grid = FormDriver.Find<DataGridView>(dialog, "dataGridViewMapping");
                 Assert.Equal("inbox.dbx", grid.Rows[0].Cells["source_folder"].Value);
-                grid.Rows[0].Cells["destination_folder"].Value = "Old Inbox";
+                grid.CurrentCell = grid.Rows[0].Cells["destination_folder"];
+                Assert.True(grid.BeginEdit(true));
+                grid.EditingControl.Text = "Old Inbox";
                 FormDriver.Click(dialog, "buttonSave");
             });
             FormDriver.Find<CheckBox>(form, "checkBoxMappingFolder").Checked = true;

@@ -54,7 +54,7 @@ namespace DradeZa.projects.DBXConverter
             {
                 MessageBox.Show(ex.Message);
             }
-            dataGridViewMapping.DataSource = _mappingFolders;
+            dataGridViewMapping.DataSource = new System.ComponentModel.BindingList<MappingFolderReplace>(_mappingFolders);
         }
 
         private void buttonSave_Click(object sender, EventArgs e)
