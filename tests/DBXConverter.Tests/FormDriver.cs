@@ -20,6 +20,29 @@ namespace DBXConverter.Tests
             Find<Button>(form, name).PerformClick();
         }
 
+        /// <summary>
+        /// Clicks the button and tells whether it showed a message box, which is closed instead
+        /// of being waited on.
+        /// </summary>
+        public static bool ClickClosingMessageBoxes(Form form, string name)
+        {
+            bool shown = false;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(open => open.GetType().DeclaringType == typeof(MessageBox)).ToList())
+                    {
+                        shown = true;
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                Click(form, name);
+            }
+            return shown;
+        }
+
         /// <summary>Pumps the form's messages until the condition holds; fails after a minute.</summary>
         public static void WaitFor(Func<bool> condition)
         {

@@ -16,7 +16,9 @@ namespace DBXConverter.Tests
 
         public MigrateToOffice365Tests()
         {
-            Environment.SetEnvironmentVariable("LOCALAPPDATA", dir);
+            // As on a new account: no LOCALAPPDATA, and the data folder the start falls back on isn't there yet.
+            Environment.SetEnvironmentVariable("LOCALAPPDATA", null);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(dir, "data"));
         }
 
         /// <summary>Starts the program's office365 form on files of the given message counts.</summary>
@@ -116,6 +118,7 @@ namespace DBXConverter.Tests
         public void AFolderMappingRenamesTheDestinationAndIsKeptForTheNextOpen()
         {
             Start("inbox.dbx", 2);
+            bool failed = false;
             FormDriver.WhenShown<FolderMappingReplace>(dialog =>
             {
                 var grid = FormDriver.Find<DataGridView>(dialog, "dataGridViewMapping");
@@ -123,11 +126,17 @@ namespace DBXConverter.Tests
                 grid.CurrentCell = grid.Rows[0].Cells["destination_folder"];
                 Assert.True(grid.BeginEdit(true));
                 grid.EditingControl.Text = "Old Inbox";
-                FormDriver.Click(dialog, "buttonSave");
+                failed = FormDriver.ClickClosingMessageBoxes(dialog, "buttonSave");
+                if (failed)
+                {
+                    dialog.Close();
+                }
             });
             FormDriver.Find<CheckBox>(form, "checkBoxMappingFolder").Checked = true;
+            Assert.False(failed, "Save showed an error");
             Import();
             Assert.Equal(new[] { "Message 0", "Message 1" }, Subjects(User, "Old Inbox"));
+            Assert.True(File.Exists(Path.Combine(dir, "data", "FolderMapping.ini")));
 
             Start("inbox.dbx", 1);
             string destination = null;

@@ -103,7 +103,7 @@ namespace DradeZa.projects.DBXConverter
             MaximizeBox = false;
             MinimizeBox = false;
             Name = "FolderMappingReplace";
-            Text = "Replace && Mapping Folder";
+            Text = "Replace & Mapping Folder";
             Load += FolderMappingReplace_Load;
             ResumeLayout(false);
         }

@@ -22,11 +22,6 @@ namespace DradeZa.projects.DBXConverter
         public static void Main(string[] args)
         {
             Application.EnableVisualStyles();
-            // The folder mapping keeps its file in %LOCALAPPDATA%, which only Windows sets.
-            if (Environment.GetEnvironmentVariable("LOCALAPPDATA") == null)
-            {
-                Environment.SetEnvironmentVariable("LOCALAPPDATA", Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData));
-            }
             Form form = CreateForm(args);
             if (form == null)
             {
@@ -57,6 +52,11 @@ namespace DradeZa.projects.DBXConverter
             }
             if (args.Length >= 5 && args[0] == "office365" && Uri.TryCreate(args[1], UriKind.Absolute, out store) && store.IsFile)
             {
+                // The folder mapping keeps its file in %LOCALAPPDATA%, which only Windows sets, and always to a folder that exists.
+                if (Environment.GetEnvironmentVariable("LOCALAPPDATA") == null)
+                {
+                    Environment.SetEnvironmentVariable("LOCALAPPDATA", Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData)).FullName);
+                }
                 AccessParameters access = new AccessParameters { _login_type = "MFA", currentmailbox = args[2] };
                 AuthenticationResult token = access.GetAccessToken(access).Result;
                 access.exservices = new ExchangeService { Url = store, Credentials = new OAuthCredentials(token.AccessToken) };
