@@ -65,7 +65,7 @@ namespace DBXConverter.Tests
             bool clicked = false;
             cancel.TextChanged += delegate
             {
-                if (cancel.Text == "Cancel")
+                if (cancel.Text == "Cancel" && !clicked)
                 {
                     cancel.PerformClick();
                     clicked = true;

@@ -77,13 +77,17 @@ namespace DBXConverter.Tests
         }
 
         [Fact]
-        public void CancelMarksTheFilesNotDoneCancelAndExitCloses()
+        public void CancelMarksTheFilesNotDoneCancelImportNowRunsAgainAndExitCloses()
         {
             Start("inbox.dbx", 5, "sent.dbx", 5).Show();
             FormDriver.ImportAndCancel(form);
 
             Assert.Equal(new[] { "Cancel", "Cancel" }, Statuses());
             Assert.Empty(server.Subjects("DBXFileData/inbox.dbx").Concat(server.Subjects("DBXFileData/sent.dbx")));
+
+            // A new Import Now runs in full.
+            Import();
+            Assert.Equal(5, server.Subjects("DBXFileData/sent.dbx").Length);
             FormDriver.Click(form, "buttonCancel");
             Assert.True(form.IsDisposed);
         }

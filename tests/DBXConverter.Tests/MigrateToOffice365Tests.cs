@@ -86,13 +86,17 @@ namespace DBXConverter.Tests
         }
 
         [Fact]
-        public void CancelMarksTheFilesNotDoneCancel()
+        public void CancelMarksTheFilesNotDoneCancelAndImportNowRunsAgain()
         {
             Start("inbox.dbx", 5, "sent.dbx", 5);
             FormDriver.ImportAndCancel(form);
 
             Assert.Equal(new[] { "Cancel", "Cancel" }, Column(2));
             Assert.Empty(Subjects(User, "inbox.dbx").Concat(Subjects(User, "sent.dbx")));
+
+            // A new Import Now runs in full.
+            Import();
+            Assert.Equal(5, Subjects(User, "sent.dbx").Length);
         }
 
         [Fact]

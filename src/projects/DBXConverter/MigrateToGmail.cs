@@ -394,6 +394,8 @@ namespace DradeZa.projects.DBXConverter
         /// </summary>
         private void LoadData(object sender, DoWorkEventArgs doWorkEventArgs)
         {
+            // A cancel ends only the run it was pressed in.
+            cancel_process = false;
             if (buttonMigration.InvokeRequired)
             {
                 buttonMigration.Invoke(new MethodInvoker(delegate

@@ -1038,6 +1038,8 @@ namespace DradeZa.projects.DBXConverter
         /// </summary>
         private async void LoadData(object sender, DoWorkEventArgs doWorkEventArgs)
         {
+            // A cancel ends only the run it was pressed in.
+            cancel_process = false;
             if (exservices == null)
             {
                 if (_access_paramiter.exservices != null)
