@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts or stops the IMAP stand-in (Debian's dovecot-imapd, see dovecot.conf) with its
-# config, mail and state under DIR.
-# usage: imap-server.sh start DIR PORT USER PASSWORD | imap-server.sh stop DIR
+# config, mail and state under DIR; MESSAGES, when given, is the most the account holds.
+# usage: imap-server.sh start DIR PORT USER PASSWORD [MESSAGES] | imap-server.sh stop DIR
 set -e
 dir=$(mkdir -p "$2" && cd "$2" && pwd)
 case "$1" in
@@ -10,7 +10,7 @@ case "$1" in
     # dovecot keeps no mail as root: there the mail belongs to its own "dovecot" user.
     owner=$(id -un)
     [ "$(id -u)" != 0 ] || { owner=dovecot; chown "$owner" "$dir/mail"; }
-    sed -e "s|@DIR@|$dir|g" -e "s|@PORT@|$3|g" -e "s|@UID@|$(id -u "$owner")|g" -e "s|@GID@|$(id -g "$owner")|g" \
+    sed -e "s|@DIR@|$dir|g" -e "s|@PORT@|$3|g" -e "s|@UID@|$(id -u "$owner")|g" -e "s|@GID@|$(id -g "$owner")|g" -e "s|@QUOTA@|${6:-0}|g" \
       "$(dirname "$0")/dovecot.conf" > "$dir/dovecot.conf"
     printf '%s:{PLAIN}%s\n' "$4" "$5" > "$dir/users"
     dovecot -c "$dir/dovecot.conf"
@@ -23,6 +23,6 @@ case "$1" in
   stop)
     dovecot -c "$dir/dovecot.conf" stop;;
   *)
-    echo "usage: $0 start DIR PORT USER PASSWORD | $0 stop DIR" >&2
+    echo "usage: $0 start DIR PORT USER PASSWORD [MESSAGES] | $0 stop DIR" >&2
     exit 2;;
 esac

@@ -19,9 +19,10 @@ namespace DBXConverter.Tests
         public readonly int Port = nextPort++;
         readonly string dir = Path.Combine(Path.GetTempPath(), "imap-" + Path.GetRandomFileName());
 
-        public ImapServer()
+        /// <param name="messages">The most messages the account holds; 0 for no limit.</param>
+        public ImapServer(int messages = 0)
         {
-            Script("start", dir, Port.ToString(), User, Password);
+            Script("start", dir, Port.ToString(), User, Password, messages.ToString());
         }
 
         public static string RepoPath(string relative)

@@ -9,7 +9,7 @@ namespace DBXConverter.Tests
 {
     public class MigrateToGmailTests : IDisposable
     {
-        readonly ImapServer server = new ImapServer();
+        ImapServer server = new ImapServer();
         readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "gmail-" + Path.GetRandomFileName())).FullName;
         Form form;
 
@@ -90,6 +90,19 @@ namespace DBXConverter.Tests
             Assert.Equal(5, server.Subjects("DBXFileData/sent.dbx").Length);
             FormDriver.Click(form, "buttonCancel");
             Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
+        public void AFileWhoseMessagesTheServerRefusesIsMarkedFailed()
+        {
+            server.Dispose();
+            server = new ImapServer(2);
+            Start("inbox.dbx", 1, "sent.dbx", 2).Show();
+            FormDriver.Click(form, "buttonMigration");
+            FormDriver.WaitFor(() => Statuses().All(status => status == "Completed" || status == "Failed"));
+
+            Assert.Equal(new[] { "Completed", "Failed" }, Statuses());
+            Assert.Equal(new[] { "Message 200" }, server.Subjects("DBXFileData/sent.dbx"));
         }
 
         [Fact]

@@ -26,6 +26,7 @@ namespace DradeZa.projects.DBXConverter
         public TreeView treeView { get; set; }
         string rootFolder = "Inbox";
         bool cancel_process;
+        bool upload_failed;
 
         ImapFolderInfoCollection folderInfoColl = null;
         PersonalStorage personalStorage;
@@ -390,7 +391,7 @@ namespace DradeZa.projects.DBXConverter
         /// <summary>
         /// Files are processed one at a time. Each file is parsed or recovered, given its own IMAP
         /// folder, and then uploaded message by message, with its status set to Running and then to
-        /// Completed or Cancel.
+        /// Completed, Cancel, or Failed when a message or its folder could not be put on the server.
         /// </summary>
         private void LoadData(object sender, DoWorkEventArgs doWorkEventArgs)
         {
@@ -419,6 +420,7 @@ namespace DradeZa.projects.DBXConverter
                     {
                         foreach (sourceFileList sofList in sourceFileListData)
                         {
+                            upload_failed = false;
                             if (buttonMigration.InvokeRequired)
                             {
                                 buttonMigration.Invoke(new MethodInvoker(delegate
@@ -467,7 +469,7 @@ namespace DradeZa.projects.DBXConverter
                                                 // If no folder can be made, this falls back to a
                                                 // folder named "Inbox" from folderInfoColl, when
                                                 // that collection is set. A null result skips the
-                                                // file's messages.
+                                                // file's messages and marks the file Failed.
                                                 CurrentFolder = InitFolderPathID(TempFolder, "folder");
                                                 if (CurrentFolder != null)
                                                 {
@@ -516,7 +518,8 @@ namespace DradeZa.projects.DBXConverter
                                                                     // .eml files, so its own path list is used instead
                                                                     // of extracting by index. An extract or lookup
                                                                     // failure is swallowed, and the Load below then
-                                                                    // fails for this message and skips it.
+                                                                    // fails for this message, which is skipped and
+                                                                    // marks the file Failed.
                                                                     if (dBXReader.recover_mail)
                                                                     {
                                                                         maildata_FilePath = dBXReader.eml_files[i].ToString();
@@ -547,9 +550,14 @@ namespace DradeZa.projects.DBXConverter
                                                             }
                                                             catch
                                                             {
+                                                                upload_failed = true;
                                                             }
                                                         }
                                                     }
+                                                }
+                                                else
+                                                {
+                                                    upload_failed = true;
                                                 }
                                             }
                                             catch (Exception ex)
@@ -568,6 +576,10 @@ namespace DradeZa.projects.DBXConverter
                                     {
                                         sofList.Status = "Cancel";
                                     }
+                                    else if (upload_failed)
+                                    {
+                                        sofList.Status = "Failed";
+                                    }
                                     else
                                     {
                                         sofList.Status = "Completed";
@@ -580,6 +592,10 @@ namespace DradeZa.projects.DBXConverter
                                 if (cancel_process)
                                 {
                                     sofList.Status = "Cancel";
+                                }
+                                else if (upload_failed)
+                                {
+                                    sofList.Status = "Failed";
                                 }
                                 else
                                 {
@@ -680,6 +696,7 @@ namespace DradeZa.projects.DBXConverter
                 }
                 catch (Exception)
                 {
+                    upload_failed = true;
                 }
             }
             catch (Exception ex)
