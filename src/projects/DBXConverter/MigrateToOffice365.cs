@@ -833,15 +833,15 @@ namespace DradeZa.projects.DBXConverter
                                 .Build();
 
                                 // _delete_action selects a full token acquisition instead of a
-                                // silent refresh. .Result blocks this thread until the token call
-                                // finishes.
+                                // silent refresh. GetResult blocks this thread until the token
+                                // call finishes and throws its MsalException unwrapped.
                                 if (_access_paramiter._delete_action)
                                 {
-                                     oAuthToken =  _access_paramiter.GetAccessToken(_access_paramiter).Result;
+                                     oAuthToken =  _access_paramiter.GetAccessToken(_access_paramiter).GetAwaiter().GetResult();
                                 }
                                 else
                                 {
-                                     oAuthToken =  _access_paramiter.RefreshAccessToken(oAuthToken, _access_paramiter).Result;
+                                     oAuthToken =  _access_paramiter.RefreshAccessToken(oAuthToken, _access_paramiter).GetAwaiter().GetResult();
                                 }
                                 var accounts = publicClientAppication.GetAccountsAsync().Result;
                                 ews_refresh = false;
@@ -891,6 +891,8 @@ namespace DradeZa.projects.DBXConverter
                         {
                             MessageBox.Show(ex.Message);
                         }
+                        // The attempt is over, failed or not, so LoadData stops waiting on it.
+                        ews_refresh = false;
 
                         // The new service is also pushed into the current O365_Lib, so the uploads
                         // in progress use the renewed credentials.
