@@ -58,6 +58,7 @@ namespace DradeZa.projects.DBXConverter
         public bool recover_mail { get; set; }
         public ExchangeService exservices { get; set; }
         private bool cancel_process = false;
+        private bool upload_failed = false;
         private EWS_Mapping szFrmMapping;
         private System.ComponentModel.IContainer components = null;
         private PersonalStorage personalStorage;
@@ -1035,8 +1036,8 @@ namespace DradeZa.projects.DBXConverter
         /// <summary>
         /// The worker body behind "Import Now". For each source file it reads the mailbox file,
         /// resolves the destination folder, and uploads the messages one by one. It then marks the
-        /// row "Completed", or "Cancel" when the cancel flag is set. All UI access goes through
-        /// Invoke when needed.
+        /// row "Completed", "Cancel" when the cancel flag is set, or "Failed" when a message or its
+        /// folder could not be put in the mailbox. All UI access goes through Invoke when needed.
         /// </summary>
         private async void LoadData(object sender, DoWorkEventArgs doWorkEventArgs)
         {
@@ -1085,6 +1086,7 @@ namespace DradeZa.projects.DBXConverter
                     {
                         foreach (var sofList in sourceFileListData)
                         {
+                            upload_failed = false;
                             currentmailbox = sofList.Mailbox;
                             // A new O365_Lib is created for each file, so each file targets its
                             // own mapped mailbox.
@@ -1142,16 +1144,13 @@ namespace DradeZa.projects.DBXConverter
                                             // Between attempts it sleeps about 10 seconds and
                                             // raises the request timeout to 800000 ms, about 13
                                             // minutes. It gives up leaving EWS_CurrentFolder null,
-                                            // and the file's messages are then skipped.
+                                            // and the file's messages are then skipped and the
+                                            // file marked Failed.
                                             while (true)
                                             {
                                                 if (exservices != null)
                                                 {
-                                                    // folderpath is mapped again on each retry, so the
-                                                    // mapping replacements are applied to an
-                                                    // already-mapped path.
-                                                    folderpath = getFolderPath(folderpath);
-                                                    o365_Lib.EWS_CurrentFolder = o365_Lib.InitFolderPathID(folderpath, "");
+                                                    o365_Lib.EWS_CurrentFolder = o365_Lib.InitFolderPathID(getFolderPath(folderpath), "");
                                                 }
                                                 if (o365_Lib.EWS_CurrentFolder != null || tryconnect >= 5)
                                                 {
@@ -1201,7 +1200,8 @@ namespace DradeZa.projects.DBXConverter
                                                             }
                                                             catch { }
                                                             // If extraction failed, Load fails here. The outer
-                                                            // catch then skips only this message.
+                                                            // catch then skips only this message and marks the
+                                                            // file Failed.
                                                             MailMessage mailMessage = MailMessage.Load(eml_file);
                                                             if (mailMessage != null)
                                                             {
@@ -1212,8 +1212,8 @@ namespace DradeZa.projects.DBXConverter
                                                                     {
                                                                         string fillter_data = "";
                                                                         int tryupload = 0;
-                                                                        // An upload is retried, every 10 seconds and without
-                                                                        // limit, only while the result text contains both
+                                                                        // An upload is retried, every 10 seconds until Cancel
+                                                                        // is pressed, only while the result text contains both
                                                                         // "error" and the server-busy phrase. Any other
                                                                         // result, including other errors, ends the loop
                                                                         // after the first try.
@@ -1223,7 +1223,7 @@ namespace DradeZa.projects.DBXConverter
                                                                             {
                                                                                 fillter_data = (o365_Lib.ImportMailItems(o365_Lib.EWS_CurrentFolder.Id, mapiMessage));
                                                                             }
-                                                                            if (!fillter_data.ToLower().Contains("error") || !fillter_data.ToLower().Contains("the server cannot service this request right now"))
+                                                                            if (cancel_process || !fillter_data.ToLower().Contains("error") || !fillter_data.ToLower().Contains("the server cannot service this request right now"))
                                                                             {
                                                                                 break;
                                                                             }
@@ -1234,6 +1234,10 @@ namespace DradeZa.projects.DBXConverter
                                                                             reportingMessage += fillter_data.Replace("--", Environment.NewLine);
                                                                             ReportingMessage(reportingMessage, i, null);
                                                                             System.Threading.Thread.Sleep(10000);
+                                                                        }
+                                                                        if (fillter_data.ToLower().Contains("error"))
+                                                                        {
+                                                                            upload_failed = true;
                                                                         }
                                                                         var ProcessMessage = fillter_data + " - " + "Saving Message " + i.ToString() + "/" + counter.ToString() + ": ( " + mapiMessage.Subject + " )";
                                                                         ReportingMessage(ProcessMessage, i, tempLog);
@@ -1246,16 +1250,21 @@ namespace DradeZa.projects.DBXConverter
                                                                 }
                                                             }
                                                         }
-                                                        catch { }
+                                                        catch { upload_failed = true; }
 
                                                     }
                                                 }
 
                                             }
+                                            else
+                                            {
+                                                upload_failed = true;
+                                            }
                                         }
                                         catch (Exception ex)
                                         {
                                             Console.WriteLine(ex.Message);
+                                            upload_failed = true;
                                         }
                                     }
                                 }
@@ -1273,6 +1282,10 @@ namespace DradeZa.projects.DBXConverter
                                     {
                                         sofList.Status = "Cancel";
                                     }
+                                    else if (upload_failed)
+                                    {
+                                        sofList.Status = "Failed";
+                                    }
                                     else
                                     {
                                         sofList.Status = "Completed";
@@ -1285,6 +1298,10 @@ namespace DradeZa.projects.DBXConverter
                                 if (cancel_process == true)
                                 {
                                     sofList.Status = "Cancel";
+                                }
+                                else if (upload_failed)
+                                {
+                                    sofList.Status = "Failed";
                                 }
                                 else
                                 {
