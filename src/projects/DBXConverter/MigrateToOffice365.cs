@@ -1748,7 +1748,7 @@ namespace DradeZa.projects.DBXConverter
                     string Title = mContact.ProfessionalInfo.Title;
                     if (!String.IsNullOrEmpty(Title))
                     {
-                        customerSatisfaction.Surname = Title;
+                        customerSatisfaction.JobTitle = Title;
                     }
                     string Assistant = mContact.ProfessionalInfo.Assistant;
                     if (!String.IsNullOrEmpty(Assistant))
@@ -1789,9 +1789,9 @@ namespace DradeZa.projects.DBXConverter
                     string HomeCountryCode = mContact.PhysicalAddresses.HomeAddress.CountryCode;
                     if (!String.IsNullOrEmpty(HomeCountryCode))
                     {
-                        // The country code is appended to the country text with no separator. For
-                        // example, "Germany" and "DE" give "GermanyDE".
-                        homeAddress.CountryOrRegion = homeAddress.CountryOrRegion + HomeCountryCode;
+                        // The country code stands in only for a missing country. For example,
+                        // "Germany" and "DE" give "Germany", and "DE" alone gives "DE".
+                        homeAddress.CountryOrRegion = String.IsNullOrEmpty(homeAddress.CountryOrRegion) ? HomeCountryCode : homeAddress.CountryOrRegion;
                     }
                     string HomePostalCode = mContact.PhysicalAddresses.HomeAddress.PostalCode;
                     if (!String.IsNullOrEmpty(HomePostalCode))
