@@ -778,12 +778,12 @@ namespace DradeZa.projects.DBXConverter
                                     }
                                     catch (MsalException msalex)
                                     {
-                                        labelTokan.Text = "Error acquiring access token: " + msalex.Message;
+                                        labelTokan.Invoke(new MethodInvoker(delegate { labelTokan.Text = "Error acquiring access token: " + msalex.Message; }));
                                     }
                                 }
                                 catch (Exception ex)
                                 {
-                                    labelTokan.Text = ex.Message;
+                                    labelTokan.Invoke(new MethodInvoker(delegate { labelTokan.Text = ex.Message; }));
                                 }
 
                             }
@@ -791,7 +791,7 @@ namespace DradeZa.projects.DBXConverter
                     }
                     catch (Exception ex)
                     {
-                        labelTokan.Text = ex.Message;
+                        labelTokan.Invoke(new MethodInvoker(delegate { labelTokan.Text = ex.Message; }));
                     }
                 }
                 else
