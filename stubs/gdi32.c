@@ -1,7 +1,7 @@
-/* Stand-in for Windows' Gdi32.dll (Mono has none): CreateRoundRectRgn, built by Stubs.csproj
-   as libGdi32.so next to the program, where Mono finds it for [DllImport("Gdi32.dll")]. The
-   rounded rectangle is made as a libgdiplus region, which is what Mono's Region.FromHrgn takes
-   as the handle. */
+/* Stand-in for Windows' Gdi32.dll (Mono has none): CreateRoundRectRgn and DeleteObject for its
+   regions, built by Stubs.csproj as libGdi32.so next to the program, where Mono finds it for
+   [DllImport("Gdi32.dll")]. The rounded rectangle is made as a libgdiplus region, which is what
+   Mono's Region.FromHrgn takes as the handle. */
 typedef struct GpPath GpPath;
 typedef struct GpRegion GpRegion;
 
@@ -10,6 +10,7 @@ int GdipAddPathArcI(GpPath *path, int x, int y, int width, int height, float sta
 int GdipClosePathFigure(GpPath *path);
 int GdipCreateRegionPath(GpPath *path, GpRegion **region);
 int GdipDeletePath(GpPath *path);
+int GdipDeleteRegion(GpRegion *region);
 
 GpRegion *CreateRoundRectRgn(int left, int top, int right, int bottom, int widthEllipse, int heightEllipse)
 {
@@ -25,4 +26,9 @@ GpRegion *CreateRoundRectRgn(int left, int top, int right, int bottom, int width
     GdipCreateRegionPath(path, &region);
     GdipDeletePath(path);
     return region;
+}
+
+int DeleteObject(GpRegion *region)
+{
+    return GdipDeleteRegion(region) == 0;
 }

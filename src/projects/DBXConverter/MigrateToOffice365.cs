@@ -41,6 +41,8 @@ namespace DradeZa.projects.DBXConverter
                int nWidthEllipse, // width of ellipse
                int nHeightEllipse // height of ellipse
             );
+        [DllImport("Gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
         public Product pd { get; set; }
         public List<clsFolderList> FolderList { get; set; }
         public string defaultusername { get; set; }
@@ -95,8 +97,10 @@ namespace DradeZa.projects.DBXConverter
 
             // Clips the panel to a rectangle with 4-pixel rounded corners. The region is sized
             // once from the panel's size at construction, so later resizes of the panel are not
-            // reflected in the clip.
-            panelDesktop.Region = System.Drawing.Region.FromHrgn(CreateRoundRectRgn(0, 0, panelDesktop.Width, panelDesktop.Height, 4, 4));
+            // reflected in the clip. The Region keeps its own copy, so the GDI handle is freed.
+            IntPtr roundRect = CreateRoundRectRgn(0, 0, panelDesktop.Width, panelDesktop.Height, 4, 4);
+            panelDesktop.Region = System.Drawing.Region.FromHrgn(roundRect);
+            DeleteObject(roundRect);
         }
 
         /// <summary>
