@@ -165,10 +165,10 @@ namespace DradeZa.projects.DBXConverter
             objectListView1.AddObjects(sourceFileListData);
             // The whole tree is flattened once here, so CheckFolderForSave can look up any node by
             // FullPath without recursion.
-            foreach (var root in treeView.Nodes)
+            foreach (TreeNode root in treeView.Nodes)
             {
-                ListTreeNode.Add(root as TreeNode);
-                BuildTreeNodeList(ListTreeNode, root as TreeNode);
+                ListTreeNode.Add(root);
+                BuildTreeNodeList(ListTreeNode, root);
             }
         }
         public void BuildTreeNodeList(List<TreeNode> Nodes, TreeNode Node)
@@ -355,7 +355,7 @@ namespace DradeZa.projects.DBXConverter
                     progressBar1.Value = i;
                     if (Subject != null)
                     {
-                        toolStripStatusL1.Text = "Saving Message " + i.ToString() + "/" + counter.ToString() + ": ( " + Subject.ToString() + " )";
+                        toolStripStatusL1.Text = "Saving Message " + i.ToString() + "/" + counter.ToString() + ": ( " + Subject + " )";
                         if (tempLog != null)
                         {
 
@@ -368,7 +368,7 @@ namespace DradeZa.projects.DBXConverter
             {
                 if (Subject != null)
                 {
-                    toolStripStatusL1.Text = "Saving Message " + i.ToString() + "/" + counter.ToString() + ": ( " + Subject.ToString() + " )";
+                    toolStripStatusL1.Text = "Saving Message " + i.ToString() + "/" + counter.ToString() + ": ( " + Subject + " )";
                     if (tempLog != null)
                     {
 
@@ -510,8 +510,7 @@ namespace DradeZa.projects.DBXConverter
                                                                 // Temp files are named by index, padded to eight
                                                                 // digits: i = 7 gives "00000007.eml" in tempPath.
                                                                 // The next file reuses the same names.
-                                                                string vi = i.ToString("D8");
-                                                                string maildata_FilePath = Path.Combine(tempPath, vi + ".eml");
+                                                                string maildata_FilePath = Path.Combine(tempPath, i.ToString("D8") + ".eml");
                                                                 try
                                                                 {
                                                                     // In recover mode the reader has already written the
@@ -522,7 +521,7 @@ namespace DradeZa.projects.DBXConverter
                                                                     // marks the file Failed.
                                                                     if (dBXReader.recover_mail)
                                                                     {
-                                                                        maildata_FilePath = dBXReader.eml_files[i].ToString();
+                                                                        maildata_FilePath = dBXReader.eml_files[i];
                                                                     }
                                                                     else
                                                                     {
@@ -538,7 +537,7 @@ namespace DradeZa.projects.DBXConverter
                                                                     {
                                                                         try
                                                                         {
-                                                                            ImportOffice365Server(mapiMessage.MessageClass, mapiMessage);
+                                                                            ImportImapServer(mapiMessage.MessageClass, mapiMessage);
                                                                             Progress_Step2(i, counter, mapiMessage.Subject);
                                                                         }
                                                                         catch
@@ -644,7 +643,7 @@ namespace DradeZa.projects.DBXConverter
             }
         }
 
-        private void ImportOffice365Server(string itemType, MapiMessage message)
+        private void ImportImapServer(string itemType, MapiMessage message)
         {
             try
             {
@@ -717,8 +716,7 @@ namespace DradeZa.projects.DBXConverter
                           ^ BitConverter.ToUInt32(buffer, 4)
                           ^ BitConverter.ToUInt32(buffer, 8)
                           ^ BitConverter.ToUInt32(buffer, 12);
-            var ccc = iRoot.ToString("X");
-            return ccc;
+            return iRoot.ToString("X");
         }
         /// <summary>
         /// The first node whose FullPath matches decides the result. If no node matches, this
