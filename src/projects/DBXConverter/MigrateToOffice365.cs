@@ -179,10 +179,10 @@ namespace DradeZa.projects.DBXConverter
 
             // Flattens the whole tree, roots and all descendants, into ListTreeNode.
             // CheckFolderForSave can then look up a node by FullPath without recursing.
-            foreach (var nodex in treeView.Nodes)
+            foreach (System.Windows.Forms.TreeNode nodex in treeView.Nodes)
             {
-                ListTreeNode.Add((System.Windows.Forms.TreeNode)nodex);
-                BuildTreeNodeList(ListTreeNode, (System.Windows.Forms.TreeNode)nodex);
+                ListTreeNode.Add(nodex);
+                BuildTreeNodeList(ListTreeNode, nodex);
             }
         }
         /// <summary>
@@ -271,10 +271,10 @@ namespace DradeZa.projects.DBXConverter
                 }
                 if (objectListView1.SelectedItem != null)
                 {
-                    string currentcolumntxt = objectListView1.SelectedItem.Text.ToString();
+                    string currentcolumntxt = objectListView1.SelectedItem.Text;
                     // SubItems[1] is the "User Mailbox" column. Its index follows the column order
                     // set up in InitializeComponent.
-                    string currentmapping = objectListView1.SelectedItem.SubItems[1].Text.ToString();
+                    string currentmapping = objectListView1.SelectedItem.SubItems[1].Text;
                     if (currentcolumntxt != "" && MailBoxList.Count > 0 && (szFrmMapping == null))
                     {
                         sourceFileList filelist = getSourceFileNode(currentcolumntxt);
@@ -295,9 +295,7 @@ namespace DradeZa.projects.DBXConverter
 
                                 if (szFrmMapping.changeAction)
                                 {
-                                    string text = szFrmMapping.CurrentPSTFile;
-                                    string value = szFrmMapping.OutlookMappingText;
-                                    ChangeMappingField(text, value);
+                                    ChangeMappingField(szFrmMapping.CurrentPSTFile, szFrmMapping.OutlookMappingText);
                                 }
                             }
 
@@ -681,7 +679,7 @@ namespace DradeZa.projects.DBXConverter
                     progressBar1.Value = i;
                     if (Subject != null)
                     {
-                        toolStripStatusL1.Text = "Saving Message " + i.ToString() + "/" + counter.ToString() + ": ( " + Subject.ToString() + " )";
+                        toolStripStatusL1.Text = "Saving Message " + i.ToString() + "/" + counter.ToString() + ": ( " + Subject + " )";
                         if (tempLog != null)
                         {
                             this.fastObjectListView1.RefreshObject(tempLog);
@@ -694,7 +692,7 @@ namespace DradeZa.projects.DBXConverter
             {
                 if (Subject != null)
                 {
-                    toolStripStatusL1.Text = "Saving Message " + i.ToString() + "/" + counter.ToString() + ": ( " + Subject.ToString() + " )";
+                    toolStripStatusL1.Text = "Saving Message " + i.ToString() + "/" + counter.ToString() + ": ( " + Subject + " )";
                     if (tempLog != null)
                     {
                         this.fastObjectListView1.RefreshObject(tempLog);
@@ -721,7 +719,6 @@ namespace DradeZa.projects.DBXConverter
                 {
                     try
                     {
-                        var mm = _access_paramiter.session_expire_time;
                         TokanStatus = _access_paramiter.currentmailbox + " Tokan Expire Time : " + _access_paramiter.session_expire_time.LocalDateTime.ToString();
                         // Minutes left until expiry, in local time. For example, an expiry at
                         // 10:30 checked at 10:22 gives 8, which triggers a refresh.
@@ -867,7 +864,6 @@ namespace DradeZa.projects.DBXConverter
                                     // X-AnchorMailbox routes the EWS requests for this signed-in
                                     // account.
                                     _access_paramiter.exservices.HttpHeaders.Add("X-AnchorMailbox", oAuthToken.Account.Username);
-                                    var mailbox = new Mailbox(oAuthToken.Account.Username);
                                     try
                                     {
                                         // Listing the root folders once checks that the new
@@ -916,7 +912,6 @@ namespace DradeZa.projects.DBXConverter
                     }
                     try
                     {
-                        var mm = _access_paramiter.session_expire_time;
                         TokanStatus = _access_paramiter.currentmailbox + " Tokan Expire Time : " + _access_paramiter.session_expire_time.LocalDateTime.ToString();
                         minute = _access_paramiter.session_expire_time.LocalDateTime.Subtract(dt).TotalMinutes;
                         TokanStatus = TokanStatus + " (Minute :" + minute.ToString() + ")";
@@ -1188,14 +1183,13 @@ namespace DradeZa.projects.DBXConverter
                                                         {
                                                             // The name is zero-padded to 8 digits. For example,
                                                             // message 42 becomes "00000042.eml" in tempPath.
-                                                            var eml_filename = i.ToString("D8");
-                                                            string eml_file = Path.Combine(tempPath, eml_filename + ".eml");
+                                                            string eml_file = Path.Combine(tempPath, i.ToString("D8") + ".eml");
 
                                                             try
                                                             {
                                                                 if (dBXReader.recover_mail)
                                                                 {
-                                                                    eml_file = dBXReader.eml_files[i].ToString();
+                                                                    eml_file = dBXReader.eml_files[i];
                                                                 }
                                                                 else
                                                                 {
@@ -1214,7 +1208,7 @@ namespace DradeZa.projects.DBXConverter
                                                                 {
                                                                     try
                                                                     {
-                                                                        string fillter_data = "";
+                                                                        string upload_result = "";
                                                                         int tryupload = 0;
                                                                         // An upload is retried, every 10 seconds until Cancel
                                                                         // is pressed, only while the result text contains both
@@ -1225,9 +1219,9 @@ namespace DradeZa.projects.DBXConverter
                                                                         {
                                                                             if (o365_Lib.EWS_CurrentFolder != null)
                                                                             {
-                                                                                fillter_data = (o365_Lib.ImportMailItems(o365_Lib.EWS_CurrentFolder.Id, mapiMessage));
+                                                                                upload_result = o365_Lib.ImportMailItems(o365_Lib.EWS_CurrentFolder.Id, mapiMessage);
                                                                             }
-                                                                            if (cancel_process || !fillter_data.ToLower().Contains("error") || !fillter_data.ToLower().Contains("the server cannot service this request right now"))
+                                                                            if (cancel_process || !upload_result.ToLower().Contains("error") || !upload_result.ToLower().Contains("the server cannot service this request right now"))
                                                                             {
                                                                                 break;
                                                                             }
@@ -1235,15 +1229,15 @@ namespace DradeZa.projects.DBXConverter
                                                                             var reportingMessage = "Please wait - uploading again - Attept - " + tryupload.ToString() + Environment.NewLine;
                                                                             // The "--" separators in the server text are shown
                                                                             // as line breaks in the status message.
-                                                                            reportingMessage += fillter_data.Replace("--", Environment.NewLine);
+                                                                            reportingMessage += upload_result.Replace("--", Environment.NewLine);
                                                                             ReportingMessage(reportingMessage, i, null);
                                                                             System.Threading.Thread.Sleep(10000);
                                                                         }
-                                                                        if (fillter_data.ToLower().Contains("error"))
+                                                                        if (upload_result.ToLower().Contains("error"))
                                                                         {
                                                                             upload_failed = true;
                                                                         }
-                                                                        var ProcessMessage = fillter_data + " - " + "Saving Message " + i.ToString() + "/" + counter.ToString() + ": ( " + mapiMessage.Subject + " )";
+                                                                        var ProcessMessage = upload_result + " - " + "Saving Message " + i.ToString() + "/" + counter.ToString() + ": ( " + mapiMessage.Subject + " )";
                                                                         ReportingMessage(ProcessMessage, i, tempLog);
 
                                                                     }
@@ -1371,8 +1365,8 @@ namespace DradeZa.projects.DBXConverter
         {
             try
             {
-                bool btnContactFolder = false;
-                bool btnCalendarFolder = false;
+                bool isContactFolder = false;
+                bool isCalendarFolder = false;
                 String[] folders = folderPath.Split(new[] { "\\", "/" }, StringSplitOptions.None);
 
                 if (FolderType == "Appointment" || FolderType == "calendar")
@@ -1388,11 +1382,11 @@ namespace DradeZa.projects.DBXConverter
 
                 if (folderPath.ToLower().Contains("contact"))
                 {
-                    btnContactFolder = true;
+                    isContactFolder = true;
                 }
                 else if (folderPath.ToLower().Contains("calendar"))
                 {
-                    btnCalendarFolder = true;
+                    isCalendarFolder = true;
                 }
 
                 Folder currentfolder = null;
@@ -1495,14 +1489,14 @@ namespace DradeZa.projects.DBXConverter
                             // path, which ignores case.
                             foreach (var folder in folderList)
                             {
-                                if (btnContactFolder)
+                                if (isContactFolder)
                                 {
                                     if (folder.FolderClass == "IPF.Contact")
                                     {
                                         ContactCurrentFolder = folder;
                                     }
                                 }
-                                else if (btnCalendarFolder)
+                                else if (isCalendarFolder)
                                 {
                                     if (folder.FolderClass == "IPF.Appointment")
                                     {
@@ -1539,12 +1533,12 @@ namespace DradeZa.projects.DBXConverter
                                         FolderType = "IPF.Note";
                                 }
 
-                                Folder customerSatisfaction = new Folder(exservices);
-                                customerSatisfaction.DisplayName = item;
-                                customerSatisfaction.FolderClass = FolderType;
-                                customerSatisfaction.Save(currentfolderId);
-                                currentfolder = customerSatisfaction;
-                                currentfolderId = customerSatisfaction.Id;
+                                Folder newFolder = new Folder(exservices);
+                                newFolder.DisplayName = item;
+                                newFolder.FolderClass = FolderType;
+                                newFolder.Save(currentfolderId);
+                                currentfolder = newFolder;
+                                currentfolderId = newFolder.Id;
 
                             }
                         }
@@ -1668,10 +1662,8 @@ namespace DradeZa.projects.DBXConverter
         /// </summary>
         public string GetFormNumber()
         {
-            Guid letter = Guid.NewGuid();
-
             //convert bytes to uint seperataly and xor them
-            byte[] tmp = letter.ToByteArray();
+            byte[] tmp = Guid.NewGuid().ToByteArray();
             uint num = BitConverter.ToUInt32(tmp, 0) ^ BitConverter.ToUInt32(tmp, 4) ^ BitConverter.ToUInt32(tmp, 8) ^ BitConverter.ToUInt32(tmp, 12);
 
             //return a hex encoded version
@@ -1687,7 +1679,7 @@ namespace DradeZa.projects.DBXConverter
         {
             try
             {
-                Microsoft.Exchange.WebServices.Data.Contact customerSatisfaction = new Microsoft.Exchange.WebServices.Data.Contact(exservices);
+                Microsoft.Exchange.WebServices.Data.Contact contact = new Microsoft.Exchange.WebServices.Data.Contact(exservices);
 
                 Microsoft.Exchange.WebServices.Data.PhysicalAddressEntry homeAddress = new PhysicalAddressEntry();
                 Microsoft.Exchange.WebServices.Data.PhysicalAddressEntry busnessAddress = new PhysicalAddressEntry();
@@ -1704,7 +1696,7 @@ namespace DradeZa.projects.DBXConverter
                 {
                     try
                     {
-                        customerSatisfaction.DisplayName = DisplayName;
+                        contact.DisplayName = DisplayName;
 
                     }
                     catch { }
@@ -1714,10 +1706,10 @@ namespace DradeZa.projects.DBXConverter
 
 
 
-                    customerSatisfaction.GivenName = mContact.NameInfo.GivenName;
-                    customerSatisfaction.MiddleName = mContact.NameInfo.MiddleName;
-                    customerSatisfaction.Surname = mContact.NameInfo.Surname;
-                    customerSatisfaction.FileAsMapping = Microsoft.Exchange.WebServices.Data.FileAsMapping.LastCommaFirst;
+                    contact.GivenName = mContact.NameInfo.GivenName;
+                    contact.MiddleName = mContact.NameInfo.MiddleName;
+                    contact.Surname = mContact.NameInfo.Surname;
+                    contact.FileAsMapping = Microsoft.Exchange.WebServices.Data.FileAsMapping.LastCommaFirst;
                 }
                 catch { }
                 try
@@ -1725,39 +1717,39 @@ namespace DradeZa.projects.DBXConverter
                     string CompanyName = mContact.ProfessionalInfo.CompanyName;
                     if (!String.IsNullOrEmpty(CompanyName))
                     {
-                        customerSatisfaction.CompanyName = CompanyName;
+                        contact.CompanyName = CompanyName;
                     }
 
                     string DepartmentName = mContact.ProfessionalInfo.DepartmentName;
                     if (!String.IsNullOrEmpty(DepartmentName))
                     {
-                        customerSatisfaction.Department = DepartmentName;
+                        contact.Department = DepartmentName;
                     }
                     string ManagerName = mContact.ProfessionalInfo.ManagerName;
                     if (!String.IsNullOrEmpty(ManagerName))
                     {
-                        customerSatisfaction.Manager = ManagerName;
+                        contact.Manager = ManagerName;
                     }
 
                     string OfficeLocation = mContact.ProfessionalInfo.OfficeLocation;
                     if (!String.IsNullOrEmpty(OfficeLocation))
                     {
-                        customerSatisfaction.OfficeLocation = OfficeLocation;
+                        contact.OfficeLocation = OfficeLocation;
                     }
                     string Profession = mContact.ProfessionalInfo.Profession;
                     if (!String.IsNullOrEmpty(Profession))
                     {
-                        customerSatisfaction.Profession = Profession;
+                        contact.Profession = Profession;
                     }
                     string Title = mContact.ProfessionalInfo.Title;
                     if (!String.IsNullOrEmpty(Title))
                     {
-                        customerSatisfaction.JobTitle = Title;
+                        contact.JobTitle = Title;
                     }
                     string Assistant = mContact.ProfessionalInfo.Assistant;
                     if (!String.IsNullOrEmpty(Assistant))
                     {
-                        customerSatisfaction.AssistantName = Assistant;
+                        contact.AssistantName = Assistant;
                     }
                     string PersonalHomePage = mContact.PersonalInfo.PersonalHomePage;
                     if (!String.IsNullOrEmpty(PersonalHomePage))
@@ -1766,12 +1758,12 @@ namespace DradeZa.projects.DBXConverter
                     string BusinessHomePage = mContact.PersonalInfo.BusinessHomePage;
                     if (!String.IsNullOrEmpty(BusinessHomePage))
                     {
-                        customerSatisfaction.BusinessHomePage = BusinessHomePage;
+                        contact.BusinessHomePage = BusinessHomePage;
                     }
                     string SpouseName = mContact.PersonalInfo.SpouseName;
                     if (!String.IsNullOrEmpty(SpouseName))
                     {
-                        customerSatisfaction.SpouseName = SpouseName;
+                        contact.SpouseName = SpouseName;
                     }
 
                     string HomeAddress = mContact.PhysicalAddresses.HomeAddress.Address;
@@ -1901,9 +1893,9 @@ namespace DradeZa.projects.DBXConverter
                         otherAddress.Street = OtherStreet;
                     }
                     // All three address slots are always set, even when every part was empty.
-                    customerSatisfaction.PhysicalAddresses[PhysicalAddressKey.Home] = homeAddress;
-                    customerSatisfaction.PhysicalAddresses[PhysicalAddressKey.Business] = busnessAddress;
-                    customerSatisfaction.PhysicalAddresses[PhysicalAddressKey.Other] = otherAddress;
+                    contact.PhysicalAddresses[PhysicalAddressKey.Home] = homeAddress;
+                    contact.PhysicalAddresses[PhysicalAddressKey.Business] = busnessAddress;
+                    contact.PhysicalAddresses[PhysicalAddressKey.Other] = otherAddress;
                 }
                 catch { }
 
@@ -1956,15 +1948,15 @@ namespace DradeZa.projects.DBXConverter
                     // alone is not enough.
                     if (primartEmailCheck && PrimaryEmailAddresses.Address != null)
                     {
-                        customerSatisfaction.EmailAddresses[Microsoft.Exchange.WebServices.Data.EmailAddressKey.EmailAddress1] = PrimaryEmailAddresses;
+                        contact.EmailAddresses[Microsoft.Exchange.WebServices.Data.EmailAddressKey.EmailAddress1] = PrimaryEmailAddresses;
                     }
                     if (Email2Check && SecoundEmailAddresses.Address != null)
                     {
-                        customerSatisfaction.EmailAddresses[Microsoft.Exchange.WebServices.Data.EmailAddressKey.EmailAddress2] = SecoundEmailAddresses;
+                        contact.EmailAddresses[Microsoft.Exchange.WebServices.Data.EmailAddressKey.EmailAddress2] = SecoundEmailAddresses;
                     }
                     if (Email3Check && ThirdEmailAddresses.Address != null)
                     {
-                        customerSatisfaction.EmailAddresses[Microsoft.Exchange.WebServices.Data.EmailAddressKey.EmailAddress3] = ThirdEmailAddresses;
+                        contact.EmailAddresses[Microsoft.Exchange.WebServices.Data.EmailAddressKey.EmailAddress3] = ThirdEmailAddresses;
                     }
                 }
                 catch { }
@@ -1974,134 +1966,134 @@ namespace DradeZa.projects.DBXConverter
                     string AssistantTelephoneNumber = mContact.Telephones.AssistantTelephoneNumber;
                     if (!String.IsNullOrEmpty(AssistantTelephoneNumber))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.AssistantPhone] = AssistantTelephoneNumber;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.AssistantPhone] = AssistantTelephoneNumber;
                     }
 
                     string Business2TelephoneNumber = mContact.Telephones.Business2TelephoneNumber;
                     if (!String.IsNullOrEmpty(Business2TelephoneNumber))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.BusinessPhone2] = Business2TelephoneNumber;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.BusinessPhone2] = Business2TelephoneNumber;
                     }
 
                     string BusinessTelephoneNumber = mContact.Telephones.BusinessTelephoneNumber;
                     if (!String.IsNullOrEmpty(BusinessTelephoneNumber))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.BusinessPhone] = BusinessTelephoneNumber;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.BusinessPhone] = BusinessTelephoneNumber;
                     }
 
                     string CallbackTelephoneNumber = mContact.Telephones.CallbackTelephoneNumber;
                     if (!String.IsNullOrEmpty(CallbackTelephoneNumber))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.Callback] = CallbackTelephoneNumber;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.Callback] = CallbackTelephoneNumber;
                     }
 
                     string HomeFax = mContact.ElectronicAddresses.HomeFax.FaxNumber;
                     if (!String.IsNullOrEmpty(HomeFax))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.HomeFax] = HomeFax;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.HomeFax] = HomeFax;
                     }
 
 
                     string BusinessFax = mContact.ElectronicAddresses.BusinessFax.FaxNumber;
                     if (!String.IsNullOrEmpty(BusinessFax))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.BusinessFax] = BusinessFax;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.BusinessFax] = BusinessFax;
                     }
 
                     string CarTelephoneNumber = mContact.Telephones.CarTelephoneNumber;
                     if (!String.IsNullOrEmpty(CarTelephoneNumber))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.CarPhone] = CarTelephoneNumber;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.CarPhone] = CarTelephoneNumber;
                     }
 
                     string CompanyMainTelephoneNumber = mContact.Telephones.CompanyMainTelephoneNumber;
                     if (!String.IsNullOrEmpty(CompanyMainTelephoneNumber))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.CompanyMainPhone] = CompanyMainTelephoneNumber;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.CompanyMainPhone] = CompanyMainTelephoneNumber;
                     }
 
                     string Home2TelephoneNumber = mContact.Telephones.Home2TelephoneNumber;
                     if (!String.IsNullOrEmpty(Home2TelephoneNumber))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.HomePhone2] = Home2TelephoneNumber;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.HomePhone2] = Home2TelephoneNumber;
                     }
 
                     string HomeTelephoneNumber = mContact.Telephones.HomeTelephoneNumber;
                     if (!String.IsNullOrEmpty(HomeTelephoneNumber))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.HomePhone] = HomeTelephoneNumber;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.HomePhone] = HomeTelephoneNumber;
                     }
 
                     string IsdnNumber = mContact.Telephones.IsdnNumber;
                     if (!String.IsNullOrEmpty(IsdnNumber))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.Isdn] = IsdnNumber;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.Isdn] = IsdnNumber;
                     }
 
                     string MobileTelephoneNumber = mContact.Telephones.MobileTelephoneNumber;
                     if (!String.IsNullOrEmpty(MobileTelephoneNumber))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.MobilePhone] = MobileTelephoneNumber;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.MobilePhone] = MobileTelephoneNumber;
                     }
 
                     string OtherTelephoneNumber = mContact.Telephones.OtherTelephoneNumber;
                     if (!String.IsNullOrEmpty(OtherTelephoneNumber))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.OtherTelephone] = OtherTelephoneNumber;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.OtherTelephone] = OtherTelephoneNumber;
                     }
 
                     string PagerTelephoneNumber = mContact.Telephones.PagerTelephoneNumber;
                     if (!String.IsNullOrEmpty(PagerTelephoneNumber))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.Pager] = PagerTelephoneNumber;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.Pager] = PagerTelephoneNumber;
                     }
 
                     string PrimaryTelephoneNumber = mContact.Telephones.PrimaryTelephoneNumber;
                     if (!String.IsNullOrEmpty(PrimaryTelephoneNumber))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.PrimaryPhone] = PrimaryTelephoneNumber;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.PrimaryPhone] = PrimaryTelephoneNumber;
                     }
 
                     string RadioTelephoneNumber = mContact.Telephones.RadioTelephoneNumber;
                     if (!String.IsNullOrEmpty(RadioTelephoneNumber))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.RadioPhone] = RadioTelephoneNumber;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.RadioPhone] = RadioTelephoneNumber;
                     }
 
                     string TelexNumber = mContact.Telephones.TelexNumber;
                     if (!String.IsNullOrEmpty(TelexNumber))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.Telex] = TelexNumber;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.Telex] = TelexNumber;
                     }
 
                     string TtyTddPhoneNumber = mContact.Telephones.TtyTddPhoneNumber;
                     if (!String.IsNullOrEmpty(TtyTddPhoneNumber))
                     {
-                        customerSatisfaction.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.TtyTddPhone] = TtyTddPhoneNumber;
+                        contact.PhoneNumbers[Microsoft.Exchange.WebServices.Data.PhoneNumberKey.TtyTddPhone] = TtyTddPhoneNumber;
                     }
 
                     string Initials = mContact.NameInfo.Initials;
                     if (!String.IsNullOrEmpty(Initials))
                     {
-                        customerSatisfaction.Initials = Initials;
+                        contact.Initials = Initials;
                     }
 
                     string nicname = mContact.NameInfo.Nickname;
                     if (!String.IsNullOrEmpty(nicname))
                     {
-                        customerSatisfaction.NickName = nicname;
+                        contact.NickName = nicname;
                     }
 
                     string Body = mContact.Body;
                     if (!String.IsNullOrEmpty(Body))
                     {
-                        customerSatisfaction.Body = Body;
+                        contact.Body = Body;
                     }
                 }
                 catch { }
                 try
                 {
-                    customerSatisfaction.Save(folder);
+                    contact.Save(folder);
                 }
                 catch (Exception ex)
                 {
@@ -2165,17 +2157,17 @@ namespace DradeZa.projects.DBXConverter
         {
             try
             {
-                EmailMessage customerSatisfaction = new EmailMessage(exservices);
+                EmailMessage stickyNote = new EmailMessage(exservices);
                 try
                 {
-                    customerSatisfaction.Body = new MessageBody(BodyType.Text, message.Body);
-                    customerSatisfaction.ItemClass = "IPM.StickyNote";
-                    customerSatisfaction.Subject = message.Subject;
+                    stickyNote.Body = new MessageBody(BodyType.Text, message.Body);
+                    stickyNote.ItemClass = "IPM.StickyNote";
+                    stickyNote.Subject = message.Subject;
                 }
                 catch { }
                 try
                 {
-                    customerSatisfaction.Save(folder);
+                    stickyNote.Save(folder);
                 }
                 catch (Exception ex)
                 {
@@ -2195,31 +2187,30 @@ namespace DradeZa.projects.DBXConverter
         {
             try
             {
-                Microsoft.Exchange.WebServices.Data.Task appoinment = new Microsoft.Exchange.WebServices.Data.Task(service);
-                Aspose.Email.Mapi.MapiTask mAppointment = new Aspose.Email.Mapi.MapiTask();
-                mAppointment = (Aspose.Email.Mapi.MapiTask)message.ToMapiMessageItem();
+                Microsoft.Exchange.WebServices.Data.Task task = new Microsoft.Exchange.WebServices.Data.Task(service);
+                Aspose.Email.Mapi.MapiTask mTask = (Aspose.Email.Mapi.MapiTask)message.ToMapiMessageItem();
                 try
                 {
-                    appoinment.Body = mAppointment.Body;
-                    if (mAppointment.Attachments.Count > 0)
+                    task.Body = mTask.Body;
+                    if (mTask.Attachments.Count > 0)
                     {
-                        foreach (MapiAttachment attachment in mAppointment.Attachments)
+                        foreach (MapiAttachment attachment in mTask.Attachments)
                         {
                             try
                             {
-                                appoinment.Attachments.AddFileAttachment(attachment.FileName, attachment.BinaryData);
+                                task.Attachments.AddFileAttachment(attachment.FileName, attachment.BinaryData);
                             }
                             catch { }
                         }
                     }
-                    appoinment.StartDate = mAppointment.StartDate;
-                    appoinment.Subject = mAppointment.Subject;
-                    appoinment.DueDate = mAppointment.DueDate;
+                    task.StartDate = mTask.StartDate;
+                    task.Subject = mTask.Subject;
+                    task.DueDate = mTask.DueDate;
                 }
                 catch { }
                 try
                 {
-                    appoinment.Save(folder);
+                    task.Save(folder);
                 }
                 catch (Exception ex)
                 {
@@ -2235,29 +2226,29 @@ namespace DradeZa.projects.DBXConverter
         {
             try
             {
-                Microsoft.Exchange.WebServices.Data.Task appoinment = new Microsoft.Exchange.WebServices.Data.Task(exservices);
+                Microsoft.Exchange.WebServices.Data.Task task = new Microsoft.Exchange.WebServices.Data.Task(exservices);
                 try
                 {
-                    appoinment.Body = mMapiTask.Body;
+                    task.Body = mMapiTask.Body;
                     if (mMapiTask.Attachments.Count > 0)
                     {
                         foreach (MapiAttachment attachment in mMapiTask.Attachments)
                         {
                             try
                             {
-                                appoinment.Attachments.AddFileAttachment(attachment.FileName, attachment.BinaryData);
+                                task.Attachments.AddFileAttachment(attachment.FileName, attachment.BinaryData);
                             }
                             catch { }
                         }
                     }
-                    appoinment.StartDate = mMapiTask.StartDate;
-                    appoinment.Subject = mMapiTask.Subject;
-                    appoinment.DueDate = mMapiTask.DueDate;
+                    task.StartDate = mMapiTask.StartDate;
+                    task.Subject = mMapiTask.Subject;
+                    task.DueDate = mMapiTask.DueDate;
                 }
                 catch { }
                 try
                 {
-                    appoinment.Save(folder);
+                    task.Save(folder);
                 }
                 catch (Exception ex)
                 {
@@ -2396,22 +2387,22 @@ namespace DradeZa.projects.DBXConverter
 
 
 
-                FolderMappingReplace uploadMSGFiles = new FolderMappingReplace();
-                uploadMSGFiles._mappingFolders = _mappingFolders;
-                uploadMSGFiles.MappingPath = MappingPath;
-                uploadMSGFiles.StartPosition = FormStartPosition.CenterParent;
+                FolderMappingReplace folderMappingForm = new FolderMappingReplace();
+                folderMappingForm._mappingFolders = _mappingFolders;
+                folderMappingForm.MappingPath = MappingPath;
+                folderMappingForm.StartPosition = FormStartPosition.CenterParent;
                 // Whatever list the editor holds when it closes replaces the mapping list,
                 // including after a cancel.
-                uploadMSGFiles.FormClosed += delegate (object _, FormClosedEventArgs arg)
+                folderMappingForm.FormClosed += delegate (object _, FormClosedEventArgs arg)
                 {
 
                     try
                     {
-                        _mappingFolders = uploadMSGFiles._mappingFolders;
+                        _mappingFolders = folderMappingForm._mappingFolders;
                     }
                     catch { }
                 };
-                uploadMSGFiles.ShowDialog();
+                folderMappingForm.ShowDialog();
             }
         }
         private void button1_Click(object sender, EventArgs e)
